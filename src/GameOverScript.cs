@@ -160,6 +160,7 @@ public class GameOverScript : MonoBehaviour {
 		// LevelNo is incremented before the check below, so finishing level 3 stores 4 as the
 		// unlock level.
 		GameConstants.LevelNo++;
+		GameConstants.isLevelComplete = true;
 
 			if(PlayerPrefs.GetInt ("unlocklevel") < GameConstants.LevelNo)
 			{
