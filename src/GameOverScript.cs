@@ -89,6 +89,7 @@ public class GameOverScript : MonoBehaviour {
 		else if(GameConstants.isCarBusted)
 		{
 			dialog_Title.sprite = bustedTitle_Sprite;
+			GameConstants.isCarBusted = false;
 			vehicleDestroy_Image.gameObject.SetActive(false);
 		}
 

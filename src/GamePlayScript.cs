@@ -134,6 +134,7 @@ public class GamePlayScript : MonoBehaviour {
 		MoPubAds.showAd (MoPubAds._interstitialOnSelectionId);
 
 		DumyCar.firstTimeInside = true;
+		GameConstants.goToHome = true;
 
 		SceneManager.LoadScene ("MainMenu");
 	}
