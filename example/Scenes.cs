@@ -20,6 +20,7 @@ public static class Scenes
 	{
 		GameObject obj = new GameObject(name) { tag = tag };
 		obj.transform.parent = parent?.transform;
+		obj.transform.localPosition = Vector3.zero;
 		obj.SetActive(active);
 		return obj;
 	}
@@ -34,6 +35,10 @@ public static class Scenes
 
 	static void MainMenu()
 	{
+		// The menu updates before level selection, so an Escape that closes level selection
+		// does not also reach the re-enabled menu.
+		Camera camera = Add<Camera>("MainMenuCamera");
+		MainMenuScript menu = camera.gameObject.AddComponent<MainMenuScript>();
 		AudioSource click = Add<AudioSource>("ClickSound");
 		GameObject menuUI = Make("MM_UI");
 		GameObject selectionUI = Make("LS_UI", null, false);
@@ -42,8 +47,6 @@ public static class Scenes
 		lights.redLight = Make("RedLight", siren.gameObject);
 		lights.blueLight = Make("BlueLight", siren.gameObject, false);
 
-		Camera camera = Add<Camera>("MainMenuCamera");
-		MainMenuScript menu = camera.gameObject.AddComponent<MainMenuScript>();
 		menu.mainMenu_Camera = camera;
 		menu.LS_UI = selectionUI;
 		menu.MM_UI = menuUI;
@@ -128,7 +131,7 @@ public static class Scenes
 		playerScript.gameOverScript = end;
 		playerScript.healthBar_Sprite = Add<Image>("HealthBar", tpsUI);
 		playerScript.bloodDemage_Sprite = Add<Image>("BloodDamage", tpsUI);
-		playerScript.bloodSpread_sprite = Make("BloodSpread", tpsUI, false);
+		playerScript.bloodSpread_sprite = Make("BloodSpread", null, false);
 		playerScript.bloodSpread_sprite.AddComponent<Animation>();
 		playerScript.playerDeathSound = new AudioClip { name = "PlayerDeath" };
 		playerScript.currentKills_Text = Add<Text>("CurrentKills", tpsUI);
@@ -225,16 +228,23 @@ public static class Scenes
 		Add<BoxCollider>("ChasingPoliceCarBody", chaser.gameObject).tag = "policecar";
 		Add<TireRotation>("Tyre", chaser.gameObject);
 
-		PoliceCarMovement patrol = At(Make("PatrolPoliceCar"), 300f, 0f).AddComponent<PoliceCarMovement>();
-		patrol.gameObject.AddComponent<NavMeshAgent>();
-		patrol.carToTarget = At(Make("PatrolPoint1"), 300f, 40f).transform;
-		patrol.car2ndTarget = At(Make("PatrolPoint2"), 300f, 0f).transform;
-		patrol.Total_Health = 4;
-		patrol.HealthBar_Parent = Make("PatrolHealthBackground", patrol.gameObject);
-		patrol.HealthBar_Child = Make("PatrolHealthBar", patrol.HealthBar_Parent);
-		patrol.explosion = Add<ParticleSystem>("Explosion", patrol.gameObject, false);
-		Add<BoxCollider>("PatrolPoliceCarBody", patrol.gameObject).tag = "policecar";
-		vehicle.policeVehicles = new[] { chaser.gameObject, patrol.gameObject };
+		// Patrol cars drive between two points; the hitting levels ram them.
+		vehicle.policeVehicles = new GameObject[6];
+		vehicle.policeVehicles[0] = chaser.gameObject;
+		for (int i = 1; i <= 5; i++)
+		{
+			float x = 300f + i * 20f;
+			PoliceCarMovement patrol = At(Make("PatrolPoliceCar" + i), x, 0f).AddComponent<PoliceCarMovement>();
+			patrol.gameObject.AddComponent<NavMeshAgent>();
+			patrol.carToTarget = At(Make("PatrolPointA" + i), x, 40f).transform;
+			patrol.car2ndTarget = At(Make("PatrolPointB" + i), x, 0f).transform;
+			patrol.Total_Health = 4;
+			patrol.HealthBar_Parent = Make("PatrolHealthBackground" + i, patrol.gameObject);
+			patrol.HealthBar_Child = Make("PatrolHealthBar" + i, patrol.HealthBar_Parent);
+			patrol.explosion = Add<ParticleSystem>("Explosion" + i, patrol.gameObject, false);
+			Add<BoxCollider>("PatrolPoliceCarBody" + i, patrol.gameObject).tag = "policecar";
+			vehicle.policeVehicles[i] = patrol.gameObject;
+		}
 
 		// Level 3 starts in the car, the others on foot; the second controller starts off.
 		GameObject player2 = Make("TPS_Player2");

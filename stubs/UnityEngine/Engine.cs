@@ -53,14 +53,20 @@ namespace UnityEngine
 			return obj;
 		}
 
-		public static void Frame(float deltaTime = 0.02f)
+		public static void Frame(float deltaTime = 1f / 64f)
 		{
 			if (nextScene != null)
 				Build();
 			frameCount++;
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Each(behaviour => { if (!behaviour.started) { behaviour.started = true; Call(behaviour, "Start"); } });
+			// Scripts that a Start turns on start in the same frame, before any Update.
+			bool starting = true;
+			while (starting)
+			{
+				starting = false;
+				Each(behaviour => { if (!behaviour.started) { behaviour.started = starting = true; Call(behaviour, "Start"); } });
+			}
 			Each(behaviour => { if (behaviour.started) Call(behaviour, "Update"); });
 			foreach (Timer timer in timers.ToArray())
 				Tick(timer);
@@ -75,7 +81,7 @@ namespace UnityEngine
 			keys.Clear();
 		}
 
-		public static void Run(float seconds, float deltaTime = 0.02f)
+		public static void Run(float seconds, float deltaTime = 1f / 64f)
 		{
 			for (int i = 0; i < Math.Round(seconds / deltaTime); i++)
 				Frame(deltaTime);
