@@ -1,0 +1,149 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 1 to 7: the main menu and level selection.
+/// </summary>
+public class MainMenuTests : GameTest
+{
+	static LevelSelectionScript Selection => Get<LevelSelectionScript>("LS_UI");
+	static MainMenuScript Menu => Get<MainMenuScript>("MainMenuCamera");
+
+	[Fact]
+	public void LaunchSetsUpAdsBalanceAndShowsTheMainMenu()
+	{
+		Load("MainMenu");
+
+		Assert.Equal(MoPubAdPosition.Bottom, MoPubAds.bannerPosition);
+		Assert.True(MoPubAds.bannerShowing);
+		Assert.Contains(MoPubAds._interstitialOnStartId, MoPubAds.loaded);
+		Assert.Equal(500, PlayerPrefs.GetInt("pricemoney"));
+		Assert.True(Shows("MM_UI"));
+		Assert.False(Shows("LS_UI"));
+		Assert.True(Shows("RemoveAdsButton"));
+	}
+
+	[Fact]
+	public void LaunchKeepsASavedBalanceAndHidesRemoveAdsOnceBought()
+	{
+		PlayerPrefs.SetInt("pricemoney", 800);
+		PlayerPrefs.SetInt(MoPubAds._RemoveAdString, 1);
+		Load("MainMenu");
+
+		Assert.Equal(800, PlayerPrefs.GetInt("pricemoney"));
+		Assert.False(Shows("RemoveAdsButton"));
+	}
+
+	[Fact]
+	public void EscapeOpensTheExitDialogueWhereNoClosesAndYesQuits()
+	{
+		Load("MainMenu");
+		Engine.PressKey(KeyCode.Escape);
+		Engine.Frame();
+
+		Assert.True(Shows("ExitDialogue"));
+		Assert.Contains(MoPubAds._interstitialOnStartId, MoPubAds.shown);
+		Menu.Exit_No_OnClick();
+		Assert.False(Shows("ExitDialogue"));
+		Assert.False(Application.quitting);
+		Menu.Exit_Yes_OnClick();
+		Assert.True(Application.quitting);
+	}
+
+	[Fact]
+	public void MoreAppsOpensTheDevelopersStorePage()
+	{
+		Load("MainMenu");
+		Menu.MoreApps_Button_OnClick();
+
+		Assert.StartsWith("https://play.google.com/store/apps/developer?id=", Application.openedURL);
+	}
+
+	[Fact]
+	public void PlayOpensLevelSelectionWithLevelOneUnlocked()
+	{
+		Load("MainMenu");
+		Menu.Next_Button_OnClick();
+		Engine.Frame();
+
+		Assert.True(Shows("LS_UI"));
+		Assert.False(Shows("MM_UI"));
+		Assert.False(Get<Camera>("MainMenuCamera").enabled);
+		Assert.False(Menu.enabled);
+		Assert.False(Get<PoliceLights>("PoliceSiren").enabled);
+		Assert.True(Get<AudioSource>("PoliceSiren").mute);
+		Assert.Contains(MoPubAds._interstitialOnStartId, MoPubAds.shown);
+		Assert.Equal(1, PlayerPrefs.GetInt("unlocklevel"));
+		Assert.False(Shows("Locked1"));
+		Assert.True(Shows("Locked2"));
+	}
+
+	[Fact]
+	public void AStoredUnlockLevelBeyondTheGridUnlocksEveryLevel()
+	{
+		PlayerPrefs.SetInt("unlocklevel", 15);
+		Load("MainMenu");
+		Menu.Next_Button_OnClick();
+		Engine.Frame();
+
+		for (int level = 1; level <= 10; level++)
+			Assert.False(Shows("Locked" + level));
+	}
+
+	[Fact]
+	public void PickingALevelSetsLevelNoOnlyWhenUnlocked()
+	{
+		PlayerPrefs.SetInt("unlocklevel", 3);
+		Load("MainMenu");
+		Menu.Next_Button_OnClick();
+		Engine.Frame();
+
+		Selection.LevelNumber_Selected(Find("3"));
+		Assert.Equal(3, GameConstants.LevelNo);
+		Assert.False(Shows("LockedDialog"));
+		Selection.LevelNumber_Selected(Find("4"));
+		Assert.Equal(3, GameConstants.LevelNo);
+		Assert.True(Shows("LockedDialog"));
+		Selection.Ok_Button_OnClick();
+		Assert.False(Shows("LockedDialog"));
+	}
+
+	[Fact]
+	public void SelectShowsLoadingAndLoadsTheGamePlayAtLevelNo()
+	{
+		PlayerPrefs.SetInt("unlocklevel", 2);
+		Load("MainMenu");
+		Menu.Next_Button_OnClick();
+		Engine.Frame();
+		Selection.LevelNumber_Selected(Find("2"));
+		Selection.Select_Button_OnClick();
+
+		Assert.True(Shows("LoadingImage"));
+		Engine.Frame();
+		Assert.Equal("GamePlay", Engine.loadedScene);
+		Assert.True(Shows("LevelObjective2"));
+	}
+
+	[Fact]
+	public void BackAndEscapeFromLevelSelectionBringTheMainMenuBack()
+	{
+		Load("MainMenu");
+		foreach (bool escape in new[] { false, true })
+		{
+			Menu.Next_Button_OnClick();
+			Engine.Frame();
+			if (escape)
+				Engine.PressKey(KeyCode.Escape);
+			else
+				Selection.Back_Button_OnClick();
+			Engine.Frame();
+
+			Assert.True(Shows("MM_UI"));
+			Assert.False(Shows("LS_UI"));
+			Assert.True(Get<Camera>("MainMenuCamera").enabled);
+			Assert.True(Menu.enabled);
+			Assert.True(Get<PoliceLights>("PoliceSiren").enabled);
+			Assert.False(Shows("ExitDialogue"));
+		}
+	}
+}
