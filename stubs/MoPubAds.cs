@@ -17,7 +17,6 @@ public static class MoPubAds
 	// The PlayerPrefs key that a "remove ads" purchase would set to 1.
 	public const string _RemoveAdString = "removeads";
 
-	public static string bannerAdUnit;
 	public static MoPubAdPosition bannerPosition;
 	public static bool bannerShowing;
 	public static readonly HashSet<string> loaded = new HashSet<string>();
@@ -26,7 +25,6 @@ public static class MoPubAds
 	public static void initBanner(string adUnitId, MoPubAdPosition position)
 	{
 		Debug.Log("MoPub: banner " + adUnitId + " at " + position);
-		bannerAdUnit = adUnitId;
 		bannerPosition = position;
 	}
 

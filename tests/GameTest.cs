@@ -30,7 +30,7 @@ public abstract class GameTest
 		MoPubAds.loaded.Clear();
 		MoPubAds.shown.Clear();
 		Application.openedURL = null;
-		Application.quitting = false;
+		Application.hasQuit = false;
 	}
 
 	// Loads a scene at a level and runs its first frame.

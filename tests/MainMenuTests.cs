@@ -9,6 +9,14 @@ public class MainMenuTests : GameTest
 	static LevelSelectionScript Selection => Get<LevelSelectionScript>("LS_UI");
 	static MainMenuScript Menu => Get<MainMenuScript>("MainMenuCamera");
 
+	// Play on the main menu.
+	static void OpenLevelSelection()
+	{
+		Load("MainMenu");
+		Menu.Next_Button_OnClick();
+		Engine.Frame();
+	}
+
 	[Fact]
 	public void LaunchSetsUpAdsBalanceAndShowsTheMainMenu()
 	{
@@ -45,9 +53,9 @@ public class MainMenuTests : GameTest
 		Assert.Contains(MoPubAds._interstitialOnStartId, MoPubAds.shown);
 		Menu.Exit_No_OnClick();
 		Assert.False(Shows("ExitDialogue"));
-		Assert.False(Application.quitting);
+		Assert.False(Application.hasQuit);
 		Menu.Exit_Yes_OnClick();
-		Assert.True(Application.quitting);
+		Assert.True(Application.hasQuit);
 	}
 
 	[Fact]
@@ -62,15 +70,15 @@ public class MainMenuTests : GameTest
 	[Fact]
 	public void PlayOpensLevelSelectionWithLevelOneUnlocked()
 	{
-		Load("MainMenu");
-		Menu.Next_Button_OnClick();
-		Engine.Frame();
+		OpenLevelSelection();
 
 		Assert.True(Shows("LS_UI"));
 		Assert.False(Shows("MM_UI"));
 		Assert.False(Get<Camera>("MainMenuCamera").enabled);
 		Assert.False(Menu.enabled);
-		Assert.False(Get<PoliceLights>("PoliceSiren").enabled);
+		bool red = Shows("RedLight");
+		Engine.Run(0.25f);
+		Assert.Equal(red, Shows("RedLight"));
 		Assert.True(Get<AudioSource>("PoliceSiren").mute);
 		Assert.Contains(MoPubAds._interstitialOnStartId, MoPubAds.shown);
 		Assert.Equal(1, PlayerPrefs.GetInt("unlocklevel"));
@@ -82,9 +90,7 @@ public class MainMenuTests : GameTest
 	public void AStoredUnlockLevelBeyondTheGridUnlocksEveryLevel()
 	{
 		PlayerPrefs.SetInt("unlocklevel", 15);
-		Load("MainMenu");
-		Menu.Next_Button_OnClick();
-		Engine.Frame();
+		OpenLevelSelection();
 
 		for (int level = 1; level <= 10; level++)
 			Assert.False(Shows("Locked" + level));
@@ -94,9 +100,7 @@ public class MainMenuTests : GameTest
 	public void PickingALevelSetsLevelNoOnlyWhenUnlocked()
 	{
 		PlayerPrefs.SetInt("unlocklevel", 3);
-		Load("MainMenu");
-		Menu.Next_Button_OnClick();
-		Engine.Frame();
+		OpenLevelSelection();
 
 		Selection.LevelNumber_Selected(Find("3"));
 		Assert.Equal(3, GameConstants.LevelNo);
@@ -112,9 +116,7 @@ public class MainMenuTests : GameTest
 	public void SelectShowsLoadingAndLoadsTheGamePlayAtLevelNo()
 	{
 		PlayerPrefs.SetInt("unlocklevel", 2);
-		Load("MainMenu");
-		Menu.Next_Button_OnClick();
-		Engine.Frame();
+		OpenLevelSelection();
 		Selection.LevelNumber_Selected(Find("2"));
 		Selection.Select_Button_OnClick();
 
@@ -142,7 +144,10 @@ public class MainMenuTests : GameTest
 			Assert.False(Shows("LS_UI"));
 			Assert.True(Get<Camera>("MainMenuCamera").enabled);
 			Assert.True(Menu.enabled);
-			Assert.True(Get<PoliceLights>("PoliceSiren").enabled);
+			bool red = Shows("RedLight");
+			Engine.Run(0.25f);
+			Assert.NotEqual(red, Shows("RedLight"));
+			Assert.NotEqual(Shows("RedLight"), Shows("BlueLight"));
 			Assert.False(Shows("ExitDialogue"));
 		}
 	}

@@ -49,7 +49,7 @@ namespace UnityEngine
 	{
 		public static string identifier => "com.example.policechase";
 		public static string openedURL;
-		public static bool quitting;
+		public static bool hasQuit;
 
 		public static void OpenURL(string url)
 		{
@@ -60,7 +60,7 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			Debug.Log("Application.Quit");
-			quitting = true;
+			hasQuit = true;
 		}
 	}
 

@@ -38,8 +38,6 @@ namespace UnityEngine
 			float distance = to.magnitude;
 			return distance <= maxDistanceDelta ? target : current + to * (maxDistanceDelta / distance);
 		}
-
-		public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
 	}
 
 	/// <summary>
