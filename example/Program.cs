@@ -1,6 +1,5 @@
 // The start program: plays the engine's part for one short session, through the scripts' own
 // handlers, and prints the engine's log and what the screen shows at each step.
-using Opsive.ThirdPersonController;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -49,8 +49,9 @@ public static class MoPubAds
 	// Only a loaded interstitial can show.
 	public static void showAd(string adUnitId)
 	{
-		Debug.Log("MoPub: show " + adUnitId + (loaded.Contains(adUnitId) ? "" : " (not loaded)"));
-		if (loaded.Contains(adUnitId))
+		bool ready = loaded.Contains(adUnitId);
+		Debug.Log("MoPub: show " + adUnitId + (ready ? "" : " (not loaded)"));
+		if (ready)
 			shown.Add(adUnitId);
 	}
 }

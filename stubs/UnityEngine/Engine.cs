@@ -143,7 +143,8 @@ namespace UnityEngine
 			(Type, string) key = (target.GetType(), name);
 			if (!methods.TryGetValue(key, out MethodInfo method))
 				methods[key] = method = key.Item1.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			method?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, method.GetParameters().Length == 0 ? null : new[] { argument }, null);
+			object[] arguments = argument == null || method?.GetParameters().Length == 0 ? null : new[] { argument };
+			method?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, arguments, null);
 		}
 
 		internal static GameObject Copy(GameObject original, Transform parent)
