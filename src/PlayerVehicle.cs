@@ -176,8 +176,8 @@ public class PlayerVehicle : MonoBehaviour
 			if (other.gameObject.tag != "road")
 			{
 				// doDemage lets damage through at most once per 1.5 s. WaitForNext_Demage sets it
-				// back.
-				if (doDemage)
+				// back. A wrecked car takes no more damage.
+				if (doDemage && healthCount > 0)
 				{
 					doDemage = false;
 

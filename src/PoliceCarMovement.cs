@@ -65,9 +65,9 @@ public class PoliceCarMovement : MonoBehaviour
 		current_Health--;
 		Debug.Log("current health down" + current_Health);
 
-		// With Total_Health 4, the first hit leaves 3, so newFill is 0.25 and a bar scale of 1
-		// becomes 0.75.
-		float newFill = 1f - (float)current_Health / Total_Health;
+		// With Total_Health 4, each hit takes 0.25 off the bar, so a bar scale of 1 becomes 0.75,
+		// then 0.5.
+		float newFill = 1f / Total_Health;
 		HealthBar_Child.transform.localScale = new Vector3(Mathf.Clamp01(HealthBar_Child.transform.localScale.x - newFill), HealthBar_Child.transform.localScale.y, HealthBar_Child.transform.localScale.z);
 
 		// Destroy is delayed 2 s so the explosion can play.

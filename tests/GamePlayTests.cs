@@ -212,6 +212,8 @@ public class GamePlayTests : GameTest
 
 		Find("WalkingPoliceMan").SendMessage("DoDemage", 20f);
 		Assert.Equal(0.8f, Find("WalkingPoliceManHealthBar").transform.localScale.x, 4);
+		Find("WalkingPoliceMan").SendMessage("DoDemage", 20f);
+		Assert.Equal(0.6f, Find("WalkingPoliceManHealthBar").transform.localScale.x, 4);
 		Get<PoliceMan>("WalkingPoliceMan").Enemy_Killed();
 		Assert.Equal("1", Text("CurrentKills"));
 		Assert.True(Get<Animator>("WalkingPoliceMan").GetBool("isDead"));
@@ -267,6 +269,13 @@ public class GamePlayTests : GameTest
 		Engine.Run(1.5f);
 		Assert.True(Shows("GameOverDialog"));
 		Assert.Equal("VehicleCrashed_Title", Get<Image>("DialogTitle").sprite.name);
+
+		// A wrecked car takes no more damage and fails the mission only once.
+		Engine.Run(1.5f);
+		Collide(wall);
+		Engine.Run(1.5f);
+		Assert.Equal("X0", Text("CarHealthText"));
+		Assert.Single(MoPubAds.shown);
 	}
 
 	[Fact]
@@ -357,8 +366,11 @@ public class GamePlayTests : GameTest
 		Assert.Equal(held, chaser.position);
 
 		PoliceCarMovement movement = patrol.GetComponent<PoliceCarMovement>();
-		for (int hit = 0; hit < 4; hit++)
-			movement.DoDemage();
+		movement.DoDemage();
+		movement.DoDemage();
+		Assert.Equal(0.5f, Find("PatrolHealthBar1").transform.localScale.x, 4);
+		movement.DoDemage();
+		movement.DoDemage();
 		Assert.Equal(0f, Find("PatrolHealthBar1").transform.localScale.x);
 		Assert.True(patrol.GetComponent<NavMeshAgent>().isStopped);
 		Assert.True(Shows("Explosion1"));

@@ -221,9 +221,9 @@ namespace Opsive.ThirdPersonController
 		{
 			currentHealth -= demageAmount;
 
-			// With maxHealth 100, a 20-point hit leaves 80. newFill is 0.2, so a bar scale of 1
-			// becomes 0.8.
-			float newFill = 1 - currentHealth / maxHealth;
+			// With maxHealth 100, each 20-point hit takes 0.2 off the bar, so a bar scale of 1
+			// becomes 0.8, then 0.6.
+			float newFill = demageAmount / maxHealth;
 
 			policeHealthSprite.transform.localScale = new Vector3(Mathf.Clamp01(policeHealthSprite.transform.localScale.x - newFill), policeHealthSprite.transform.localScale.y, policeHealthSprite.transform.localScale.z);
 		}
