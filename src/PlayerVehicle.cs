@@ -140,10 +140,11 @@ public class PlayerVehicle : MonoBehaviour
 
 						}
 
-						// fillAmount clamps at 1, so equality is reachable. isCarBusted stops this
-						// block from running again.
-						if (policeBusted_Image.fillAmount == 1 && !GameConstants.isCarBusted)
+						// fillAmount clamps at 1, so equality is reachable. isGameOver stops this
+						// block from running again after the dialog clears isCarBusted.
+						if (policeBusted_Image.fillAmount == 1 && !GameConstants.isGameOver)
 						{
+							GameConstants.isGameOver = true;
 							GameConstants.isCarBusted = true;
 
 							gameOverScript.MissionFailed( 0.3f);

@@ -328,6 +328,9 @@ public class GamePlayTests : GameTest
 		Engine.Run(0.3f);
 		Assert.True(Shows("GameOverDialog"));
 		Assert.Equal("Busted_Title", Get<Image>("DialogTitle").sprite.name);
+		// Police still close after the dialog do not bust the car again.
+		Engine.Run(1f);
+		Assert.Single(MoPubAds.shown);
 	}
 
 	[Fact]
