@@ -169,9 +169,9 @@ public class GamePlayScript : MonoBehaviour {
 	IEnumerator HideObjective_Dialog ()
 	{
 		yield return new WaitForSeconds (4);
-		// Moves it 700 units right of where it currently is, so it must be back at 0 before the
+		// Moves it 700 units right of its local position, so it must be back at 0 before the
 		// next hide.
-		iTween.MoveTo (gameObjective_Dialog, iTween.Hash ("x", gameObjective_Dialog.transform.position.x + 700, "islocal", true, "time", 0.1f, "easetype", iTween.EaseType.linear));
+		iTween.MoveTo (gameObjective_Dialog, iTween.Hash ("x", gameObjective_Dialog.transform.localPosition.x + 700, "islocal", true, "time", 0.1f, "easetype", iTween.EaseType.linear));
 		
 	}
 

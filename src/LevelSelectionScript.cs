@@ -71,7 +71,7 @@ public class LevelSelectionScript : MonoBehaviour {
 		audionSource.Play ();
 		mainMenu_Camera.enabled =true;
 		policeSiren.gameObject.transform.GetComponent<PoliceLights>().enabled =true;
-		policeSiren.mute = true;
+		policeSiren.mute = false;
 
 		MM_UI.SetActive(true);
 		LS_UI.SetActive(false);

@@ -163,7 +163,7 @@ public class GamePlayTests : GameTest
 		Engine.Frame();
 
 		Image health = Get<Image>("HealthBar");
-		Assert.Equal(1f - 1f / 99f, health.fillAmount, 4);
+		Assert.Equal(0.99f, health.fillAmount, 4);
 		Assert.True(Get<Image>("BloodDamage").color.a > 0f);
 		Assert.DoesNotContain(bullet, Engine.Objects);
 

@@ -83,8 +83,9 @@ namespace Opsive.ThirdPersonController
 				GameOver();
 			}
 
-			// A hit sets fadeValue to 1, giving an alpha of 0.2. Any fadeValue at or below 0.8
-			// gives 0.
+			// A hit sets fadeValue to 1, giving an alpha of 0.2 that fades to 0 over 0.2 s as
+			// fadeValue drops below 0.8.
+			fadeValue -= Time.deltaTime;
 			crossfadeColor = new Color(1f, 1f, 1f, Mathf.Clamp01(fadeValue - 0.8f));
 
 			bloodDemage_Sprite.CrossFadeColor(crossfadeColor, 0.2f, true, true);
@@ -105,10 +106,10 @@ namespace Opsive.ThirdPersonController
 		{
 			currentHealth--;
 
-			// Each hit removes one point, whatever bulletImpact is. The bar drops by
-			// 1/currentHealth, so from 100 the first hit takes 1/99 ≈ 0.0101 off the fill.
-			float newFill = 1 / currentHealth;
-			healthBar_Sprite.fillAmount -= newFill;
+			// Each hit removes one point, whatever bulletImpact is. The bar shows currentHealth
+			// out of totalHealth, so from 100 it empties on the hundredth hit.
+			float newFill = currentHealth / totalHealth;
+			healthBar_Sprite.fillAmount = newFill;
 
 			fadeValue = 1f;
 			crossfadeColor = new Color(1f, 1f, 1f, fadeValue);
