@@ -194,10 +194,10 @@ public class PlayerVehicle : MonoBehaviour
 			{
 				currentCarHit++;
 			
-				int policeHealth =	other.transform.parent.transform.GetComponent<PoliceCarMovement>().DoDemage();
+				other.transform.parent.GetComponent<PoliceCarMovement>().DoDemage();
 				// Retagging means this collider counts only once. It also no longer triggers
 				// busting, and RaycastCamera shows it blue.
-				other.transform.gameObject.tag = "civilian";
+				other.gameObject.tag = "civilian";
 
 
 
@@ -270,8 +270,8 @@ public class PlayerVehicle : MonoBehaviour
 
 			// The destroy camera copies the current camera's pose so the cut has no jump. The
 			// audio listeners are swapped so only one stays active.
-			vehicleDestroyCamera.transform.position = new Vector3(vechicleCurrentCamera.transform.position.x, vechicleCurrentCamera.transform.position.y, vechicleCurrentCamera.transform.position.z);
-			vehicleDestroyCamera.transform.eulerAngles = new Vector3(vechicleCurrentCamera.transform.eulerAngles.x, vechicleCurrentCamera.transform.eulerAngles.y, vechicleCurrentCamera.transform.eulerAngles.z);
+			vehicleDestroyCamera.transform.position = vechicleCurrentCamera.transform.position;
+			vehicleDestroyCamera.transform.eulerAngles = vechicleCurrentCamera.transform.eulerAngles;
 
 			vechicleCurrentCamera.enabled = false;
 			vechicleCurrentCamera.transform.GetComponent<AudioListener>().enabled = false;

@@ -25,10 +25,9 @@ public class TimeCounterGame : MonoBehaviour
 
 
         // String manipulation of minutes and seconds
-        string text = timeText.text;
         // Expects exactly one colon, as set by SetLevelTime; a level number with no case leaves
         // the editor text, which must also be "m:ss".
-        string[] splitString = text.Split(new char[] { ':' });            // Split string to get minutes and seconds
+        string[] splitString = timeText.text.Split(new char[] { ':' });   // Split string to get minutes and seconds
         minutesString = splitString[0];                                   // First string is the minutes. "5"
         secondsString = splitString[1];                                  // Second string is the seconds. "12"
 

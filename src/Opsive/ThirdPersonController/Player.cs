@@ -108,8 +108,7 @@ namespace Opsive.ThirdPersonController
 
 			// Each hit removes one point, whatever bulletImpact is. The bar shows currentHealth
 			// out of totalHealth, so from 100 it empties on the hundredth hit.
-			float newFill = currentHealth / totalHealth;
-			healthBar_Sprite.fillAmount = newFill;
+			healthBar_Sprite.fillAmount = currentHealth / totalHealth;
 
 			fadeValue = 1f;
 			crossfadeColor = new Color(1f, 1f, 1f, fadeValue);

@@ -191,9 +191,9 @@ namespace Opsive.ThirdPersonController
 				{
 					firePoint.transform.LookAt(player);
 
-					GameObject newBullet = Instantiate(projectileBullet, firePoint.transform.position, firePoint.transform.rotation) as GameObject;
+					GameObject newBullet = Instantiate(projectileBullet, firePoint.transform.position, firePoint.transform.rotation);
 
-					GameObject particle = Instantiate(muzzel_Particle, muzzelPoint.transform.position, muzzelPoint.transform.rotation) as GameObject;
+					GameObject particle = Instantiate(muzzel_Particle, muzzelPoint.transform.position, muzzelPoint.transform.rotation);
 					particle.transform.GetComponent<ParticleSystem>().Play();
 
 
