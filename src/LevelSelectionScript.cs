@@ -92,12 +92,12 @@ public class LevelSelectionScript : MonoBehaviour {
 	{
 		audionSource.Play ();
 		// Each button's name must be its level number; any other name throws a FormatException.
-		int myint = int.Parse (pressedButton.name);
-		Debug.Log ("Pressed Button Number: " + myint);
+		int levelNumber = int.Parse (pressedButton.name);
+		Debug.Log ("Pressed Button Number: " + levelNumber);
 
-		if (myint <= currentUnlock_level) {
+		if (levelNumber <= currentUnlock_level) {
 			Debug.Log ("This Level is Unlocked");
-			GameConstants.LevelNo = myint;
+			GameConstants.LevelNo = levelNumber;
 		} else {
 
 			Debug.Log ("This Level is Locked");

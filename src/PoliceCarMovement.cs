@@ -13,15 +13,15 @@ public class PoliceCarMovement : MonoBehaviour
 	NavMeshPath path;
 
 	private bool firstTimeReached = false;
-	Vector3 myVector;
+	Vector3 destination;
 
 	// Use this for initialization
 	void Start()
 	{
 	navMeshAgent = GetComponent<NavMeshAgent>();
 
-		myVector = carToTarget.transform.position;
-		navMeshAgent.SetDestination(myVector);
+		destination = carToTarget.transform.position;
+		navMeshAgent.SetDestination(destination);
 
 		current_Health = Total_Health;
 
@@ -31,9 +31,9 @@ public class PoliceCarMovement : MonoBehaviour
 	void Update()
 	{
 
-		// myVector is the waypoint position captured when it was set, so a moving target is not
-		// followed.
-		if (Vector3.Distance(myVector , transform.position) < 3f)
+		// destination is the waypoint position captured when it was set, so a moving target is
+		// not followed.
+		if (Vector3.Distance(destination , transform.position) < 3f)
 		{
 			ChangeDestination();
 		}
@@ -46,15 +46,15 @@ public class PoliceCarMovement : MonoBehaviour
 		// it back.
 		if (firstTimeReached)
 		{
-			myVector = carToTarget.transform.position;
-			navMeshAgent.SetDestination(myVector);
+			destination = carToTarget.transform.position;
+			navMeshAgent.SetDestination(destination);
 
 			firstTimeReached = false;
 		}
 		else
 		{
-			myVector = car2ndTarget.transform.position;
-			navMeshAgent.SetDestination(myVector);
+			destination = car2ndTarget.transform.position;
+			navMeshAgent.SetDestination(destination);
 
 			firstTimeReached = true;
 		}
@@ -67,8 +67,8 @@ public class PoliceCarMovement : MonoBehaviour
 
 		// With Total_Health 4, each hit takes 0.25 off the bar, so a bar scale of 1 becomes 0.75,
 		// then 0.5.
-		float newFill = 1f / Total_Health;
-		HealthBar_Child.transform.localScale = new Vector3(Mathf.Clamp01(HealthBar_Child.transform.localScale.x - newFill), HealthBar_Child.transform.localScale.y, HealthBar_Child.transform.localScale.z);
+		float lostFill = 1f / Total_Health;
+		HealthBar_Child.transform.localScale = new Vector3(Mathf.Clamp01(HealthBar_Child.transform.localScale.x - lostFill), HealthBar_Child.transform.localScale.y, HealthBar_Child.transform.localScale.z);
 
 		// Destroy is delayed 2 s so the explosion can play.
 		if(current_Health <= 0)

@@ -223,9 +223,9 @@ namespace Opsive.ThirdPersonController
 
 			// With maxHealth 100, each 20-point hit takes 0.2 off the bar, so a bar scale of 1
 			// becomes 0.8, then 0.6.
-			float newFill = demageAmount / maxHealth;
+			float lostFill = demageAmount / maxHealth;
 
-			policeHealthSprite.transform.localScale = new Vector3(Mathf.Clamp01(policeHealthSprite.transform.localScale.x - newFill), policeHealthSprite.transform.localScale.y, policeHealthSprite.transform.localScale.z);
+			policeHealthSprite.transform.localScale = new Vector3(Mathf.Clamp01(policeHealthSprite.transform.localScale.x - lostFill), policeHealthSprite.transform.localScale.y, policeHealthSprite.transform.localScale.z);
 		}
 
 		/// <summary>
