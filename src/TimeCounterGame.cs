@@ -92,8 +92,7 @@ public class TimeCounterGame : MonoBehaviour
 
     void SetLevelTime(int levelID)
     {
-        // Switches on GameConstants.LevelNo, not levelID, so the argument has no effect.
-        switch (GameConstants.LevelNo)
+        switch (levelID)
         {
             case 1:
                 timeText.text = "5:00";
