@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 8 to 21: playing a level.
+/// Playing a level.
 /// </summary>
 public class GamePlayTests : GameTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 7: the main menu and level selection.
+/// The main menu and level selection.
 /// </summary>
 public class MainMenuTests : GameTest
 {

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 22 to 25: after the mission.
+/// After the mission.
 /// </summary>
 public class MissionEndTests : GameTest
 {
